@@ -1,0 +1,132 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class levelSelection : MonoBehaviour {
+
+	string CurrentLevel;
+	public Button level1, level2,level3,level4,level5;
+	public Sprite selected,UnSelected;
+	public GameObject lockedButton, NextButton;
+	public Image LoadingDialogue;
+	public bool oneTime;
+
+	void Awake(){
+		oneTime = false;
+		Time.timeScale=1f;
+		CurrentLevel="level1";
+
+		if(PlayerPrefs.GetInt("RemoveAdS")==0){
+		}
+
+	}
+
+	void Update(){
+		if(Input.GetKeyDown(KeyCode.Escape)){
+			if (Application.loadedLevelName == "levelSelectionTimeTrial") {
+				Application.LoadLevel("MainMenu");
+			}
+		}
+	}
+
+	public void SelectScene(string nam){
+		CurrentLevel=nam;
+		if(CurrentLevel=="level1"){
+			level1.image.sprite=selected;
+			level2.image.sprite=UnSelected;
+			level3.image.sprite=UnSelected;
+			level4.image.sprite=UnSelected;
+			level5.image.sprite=UnSelected;
+			NextButton.SetActive(true);
+			lockedButton.SetActive(false);
+		}
+		else if(CurrentLevel=="level2"){
+			if(PlayerPrefs.GetInt("level2")!=1){
+				NextButton.SetActive(false);
+				lockedButton.SetActive(true);
+			}
+			else{
+				NextButton.SetActive(true);
+				lockedButton.SetActive(false);
+			}
+			level1.image.sprite=UnSelected;
+			level2.image.sprite=selected;
+			level3.image.sprite=UnSelected;
+			level4.image.sprite=UnSelected;
+			level5.image.sprite=UnSelected;
+		}
+		else if(CurrentLevel=="level3"){
+			if(PlayerPrefs.GetInt("level3")!=1){
+				NextButton.SetActive(false);
+				lockedButton.SetActive(true);
+			}
+			else{
+				NextButton.SetActive(true);
+				lockedButton.SetActive(false);
+			}
+			level1.image.sprite=UnSelected;
+			level2.image.sprite=UnSelected;
+			level3.image.sprite=selected;
+			level4.image.sprite=UnSelected;
+			level5.image.sprite=UnSelected;
+		}
+		else if(CurrentLevel=="level4"){
+			if(PlayerPrefs.GetInt("level4")!=1){
+				NextButton.SetActive(false);
+				lockedButton.SetActive(true);
+			}
+			else{
+				NextButton.SetActive(true);
+				lockedButton.SetActive(false);
+			}
+			level1.image.sprite=UnSelected;
+			level2.image.sprite=UnSelected;
+			level3.image.sprite=UnSelected;
+			level4.image.sprite=selected;
+			level5.image.sprite=UnSelected;
+		}
+		else if(CurrentLevel=="level5"){
+			if(PlayerPrefs.GetInt("level5")!=1){
+				NextButton.SetActive(false);
+				lockedButton.SetActive(true);
+			}
+			else{
+				NextButton.SetActive(true);
+				lockedButton.SetActive(false);
+			}
+			level1.image.sprite=UnSelected;
+			level2.image.sprite=UnSelected;
+			level3.image.sprite=UnSelected;
+			level4.image.sprite=UnSelected;
+			level5.image.sprite=selected;
+		}
+	}
+
+	public void DisplayLoading(){
+		LoadingDialogue.gameObject.SetActive(true);
+		Invoke("invokeAdMethod",1f);
+		Invoke("LoadLevel",4f);
+		Time.timeScale=1f;
+		if(PlayerPrefs.GetInt("RemoveAdS")==0){
+		}
+	}
+
+	public void invokeAdMethod ()
+	{
+				if (oneTime == false) {
+						oneTime = true;
+           if (PlayerPrefs.GetInt ("RemoveAdS") == 0) {
+						}
+				}
+	}
+
+
+	public void LoadLevel(){
+		Application.LoadLevel(CurrentLevel);
+	}
+
+	public void Back(){
+		Application.LoadLevel("modes");
+	}
+
+}
