@@ -61,6 +61,7 @@ public class GameTests {
 		Assert.Equal("MusicOff", SpriteOf("musicButton"));
 		Assert.Equal("SoundOff", SpriteOf("soundButton"));
 		Assert.True(Find("MusicAudio").GetComponent<AudioSource>().mute);
+		Assert.True(Find("SoundAudio").GetComponent<AudioSource>().mute);
 		Play("MusicChange");
 		Assert.Equal("MusicOn", SpriteOf("musicButton"));
 		Assert.False(Find("MusicAudio").GetComponent<AudioSource>().mute);

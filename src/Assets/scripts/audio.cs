@@ -27,9 +27,11 @@ public class audio : MonoBehaviour {
 
 		if(PlayerPrefs.GetString("SoundStatus")=="ON"){
 			soundButton.image.sprite=SoundOn;
+			SoundAudio.mute=false;
 		}
 		else if(PlayerPrefs.GetString("SoundStatus")=="OFF"){
 			soundButton.image.sprite=SoundOff;
+			SoundAudio.mute=true;
 		}
 	}
 
